@@ -35,9 +35,12 @@ namespace Zalbetra.ServiceMonitor.Framework
             return value ? "\u2611" : "\u2610";
         }
 
+        /// <summary>
+        /// A class or interface that the type extends or implements, other than the type itself.
+        /// </summary>
         public static bool DerivesFrom(this Type type, Type baseType)
         {
-            return type.IsSubclassOf(baseType);
+            return type != baseType && baseType.IsAssignableFrom(type);
         }
 
         public static bool HasPublicFullyStringParameterisedConstructor(this Type type)

@@ -38,6 +38,14 @@ namespace Zalbetra.ServiceMonitor.Model.Runtime
         }
 
         /// <summary>
+        /// Builds any other type that scripts name, such as a directive, in the same way.
+        /// </summary>
+        internal object Build(string name, IList<string> arguments, Type baseType)
+        {
+            return CreateInstance(GetOperationType(name, arguments, baseType), arguments);
+        }
+
+        /// <summary>
         /// Lists every type that could be used in a script, regardless of argument count, so the
         /// help page shows all constructor shapes.
         /// </summary>

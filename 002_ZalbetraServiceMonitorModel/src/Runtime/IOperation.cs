@@ -1,0 +1,7 @@
+namespace Zalbetra.ServiceMonitor.Model.Runtime
+{
+    public interface IOperation
+    {
+        string Description { get; }
+    }
+}
