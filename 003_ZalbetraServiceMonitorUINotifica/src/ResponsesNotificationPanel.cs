@@ -16,10 +16,10 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
 
         public ResponsesNotificationPanel()
         {
-            InitializeComponent();
-
-            // Fills the panel and is shown only at tiny sizes, in place of the list.
+            // Fills the panel and is shown only at tiny sizes, in place of the list. It is made
+            // first, since the Resize handler reads it when InitializeComponent scales the panel.
             lblMicroSummary = new Label { Visible = false, Dock = DockStyle.Fill };
+            InitializeComponent();
             this.Controls.Add(lblMicroSummary);
         }
 

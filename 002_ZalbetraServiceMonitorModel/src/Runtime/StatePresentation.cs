@@ -31,10 +31,10 @@ namespace Zalbetra.ServiceMonitor.Model.Runtime
         public string GetStateDetail()
         {
             var last = state.RecentResponses.NewestItemOrDefault;
-            return string.Format("Last: {0}\r\n{1}: {2}\r\n{3}: {4}",
-                last == null ? "none" : last.ToListItemText(),
+            return string.Format("{0}: {1}\r\n{2}: {3}\r\nLast: {4}",
                 state.RecentResponses.Summary(), state.RecentResponses.ItemCount,
-                state.RecentFailures.Summary(), state.RecentFailures.GetItemsNewestFirst().Count);
+                state.RecentFailures.Summary(), state.RecentFailures.GetItemsNewestFirst().Count,
+                last == null ? "none" : last.ToListItemText());
         }
     }
 }
