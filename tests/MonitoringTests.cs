@@ -5,6 +5,7 @@ using System.Linq;
 using Xunit;
 using Zalbetra.ServiceMonitor.Framework;
 using Zalbetra.ServiceMonitor.Model;
+using Zalbetra.ServiceMonitor.Model.Extensions.Core;
 using Zalbetra.ServiceMonitor.Model.Runtime;
 using Zalbetra.ServiceMonitor.Model.Statistics;
 
@@ -67,6 +68,24 @@ namespace Zalbetra.ServiceMonitor.Tests
                 monitor.AcknowledgeErrors();
                 Assert.False(monitor.State.HasFailures);
                 Assert.Equal(Color.Gray, ColourOf(monitor));
+            }
+        }
+
+        [Fact]
+        public void SummaryEmailIsSentAtScheduledTime()
+        {
+            using (var service = new LocalHttpService("OK"))
+            using (var smtp = new LoopbackSmtpServer())
+            {
+                var monitor = StartScript("127.0.0.1",
+                    "@email-summary ops@example.com 09:00\nhttp-get " + service.Url + " -> contains-text OK\n");
+                WaitUntil(() => monitor.State.RecentResponses.ItemCount > 0);
+
+                foreach (var minute in new[] {0, 1})
+                    monitor.Application.SendMessageToAllMonitors(m => m.SendMessageToExtensions(
+                        i => i.OnScheduledTimeTick(new MinuteTimerTickEventArgs(new ScheduledTime(9, minute)))));
+
+                Assert.Contains("Subject: Summary of service.txt: OK", Assert.Single(smtp.Messages));
             }
         }
 

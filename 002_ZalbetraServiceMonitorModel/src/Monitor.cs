@@ -23,7 +23,7 @@ namespace Zalbetra.ServiceMonitor.Model
             this.compiledModule = compiledModule;
             // The state comes first, since the extensions read it when they are built.
             state = new MonitorState(this);
-            extensions = new List<IServiceMonExtension> {new ThresholdChangeEmailer(this)};
+            extensions = new List<IServiceMonExtension> {new ThresholdChangeEmailer(this), new SummaryEmailer(this)};
         }
 
         public Guid Id
