@@ -7,13 +7,11 @@ namespace Zalbetra.ServiceMonitor.Framework
     /// </summary>
     public class Duration
     {
-        private const string Units = "smhd";
         private readonly int amount;
         private readonly char unit;
 
         public Duration(int amount, char unit)
         {
-            if (Units.IndexOf(unit) < 0) throw new ArgumentOutOfRangeException("unit", unit, "Must be s, m, h or d");
             this.amount = amount;
             this.unit = unit;
         }

@@ -86,9 +86,10 @@ namespace Zalbetra.ServiceMonitor.Framework
 
         private static ScheduledTime ToScheduledTime(string text)
         {
-            var match = Regex.Match(text.Trim(), @"^(\d{2}):(\d{2})$");
+            var time = text.Trim();
+            var match = Regex.Match(time, @"^(\d{2}):(\d{2})$");
             if (!match.Success)
-                throw new FormatException(string.Format("'{0}' is not a time of day in the form HH:mm", text.Trim()));
+                throw new FormatException(string.Format("'{0}' is not a time of day in the form HH:mm", time));
             return new ScheduledTime(int.Parse(match.Groups[1].Value), int.Parse(match.Groups[2].Value));
         }
     }
