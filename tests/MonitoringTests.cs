@@ -6,7 +6,6 @@ using Xunit;
 using Zalbetra.ServiceMonitor.Framework;
 using Zalbetra.ServiceMonitor.Model;
 using Zalbetra.ServiceMonitor.Model.Extensions.Core;
-using Zalbetra.ServiceMonitor.Model.Runtime;
 using Zalbetra.ServiceMonitor.Model.Statistics;
 
 namespace Zalbetra.ServiceMonitor.Tests

@@ -1,5 +1,3 @@
-using System.Linq;
-
 namespace Zalbetra.ServiceMonitor.Model.Runtime
 {
     /// <summary>
