@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Zalbetra.ServiceMonitor.Model.Runtime;
@@ -97,6 +98,33 @@ namespace Zalbetra.ServiceMonitor.Tests
                 Part<Button>(beta, "btnClear").PerformClick();
                 form.RefreshPanels();
                 Assert.Empty(list.Items);
+            }
+        }
+
+        private static void DoubleClick(Control control)
+        {
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] {EventArgs.Empty});
+        }
+
+        [Fact]
+        public void DoubleClickEnlargesTinyPanelAndTilesAgain()
+        {
+            using (var service = new LocalHttpService("OK"))
+            using (var form = BuildForm(service))
+            {
+                ShowView(form, "Responses");
+                form.ClientSize = new Size(300, 60);
+                var panels = Find<ResponsesNotificationPanel>(form);
+                var bounds = panels.Select(i => i.Bounds).ToList();
+                var microLabel = Find<Label>(panels[1]).Single(i => i.Visible);
+
+                DoubleClick(microLabel);
+                Assert.Equal(new[] {false, true}, panels.Select(i => i.Visible));
+                Assert.Equal(panels[1].Parent.ClientRectangle, panels[1].Bounds);
+
+                DoubleClick(microLabel);
+                Assert.Equal(new[] {true, true}, panels.Select(i => i.Visible));
+                Assert.Equal(bounds, panels.Select(i => i.Bounds));
             }
         }
 

@@ -12,7 +12,7 @@ namespace Zalbetra.ServiceMonitor.UI
     /// <summary>
     /// Shows the panels of the type chosen in the View menu, tiled: one per monitor, or one
     /// DiagnosticsPanel for the application. They are refreshed every second and rebuilt when the
-    /// application's monitors change.
+    /// application's monitors change. A double-click on a panel shows it alone; another tiles them again.
     /// </summary>
     public class MainForm : Form
     {
@@ -22,6 +22,7 @@ namespace Zalbetra.ServiceMonitor.UI
         private readonly List<Action> panelRefreshers = new List<Action>();
         private IList<Model.Monitor> shownMonitors = new List<Model.Monitor>();
         private Type panelType = typeof(TenFootNotificationPanel);
+        private Control enlargedPanel;
 
         public MainForm(ServiceMonApplication application)
         {
@@ -55,6 +56,7 @@ namespace Zalbetra.ServiceMonitor.UI
             panelType = type;
             shownMonitors = application.Monitors;
             panelRefreshers.Clear();
+            enlargedPanel = null;
             foreach (Control control in panelHost.Controls.Cast<Control>().ToList())
                 control.Dispose();
 
@@ -82,6 +84,21 @@ namespace Zalbetra.ServiceMonitor.UI
         {
             panelHost.Controls.Add(control);
             panelRefreshers.Add(refresh);
+            HandleDoubleClick(control, control);
+        }
+
+        /// <summary>
+        /// Hooks the panel and every control inside it, since a child that fills the panel takes its double-clicks.
+        /// </summary>
+        private void HandleDoubleClick(Control part, Control panel)
+        {
+            part.DoubleClick += (s, e) =>
+                {
+                    enlargedPanel = enlargedPanel == null ? panel : null;
+                    TilePanels();
+                };
+            foreach (Control child in part.Controls)
+                HandleDoubleClick(child, panel);
         }
 
         internal void RefreshPanels()
@@ -102,6 +119,10 @@ namespace Zalbetra.ServiceMonitor.UI
         private void TilePanels()
         {
             var controls = panelHost.Controls.Cast<Control>().ToList();
+            foreach (var control in controls)
+                control.Visible = enlargedPanel == null || control == enlargedPanel;
+            if (enlargedPanel != null)
+                controls = new List<Control> {enlargedPanel};
             if (!controls.Any())
                 return;
 
