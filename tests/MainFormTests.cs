@@ -66,7 +66,11 @@ namespace Zalbetra.ServiceMonitor.Tests
                 Assert.Equal(new[] {"alpha", "beta"}, panels.Select(i => Part<Label>(i, "lblScriptName").Text));
                 RefreshUntil(form, () => panels[1].BackColor == Color.Red);
                 Assert.Equal(Color.Green, panels[0].BackColor);
-                Assert.Equal("OK", Part<Label>(panels[0], "lbl10FootSymbol").Text);
+                var symbol = Part<Label>(panels[0], "lbl10FootSymbol");
+                Assert.Equal("OK", symbol.Text);
+                var fittedFont = symbol.Font;
+                form.RefreshPanels();
+                Assert.Throws<ArgumentException>(() => fittedFont.GetHeight());
 
                 var menu = panels[0].ContextMenuStrip;
                 menu.Show(panels[0], new Point(1, 1));

@@ -74,8 +74,9 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
         }
 
         /// <summary>
-        /// Removes entries no longer in the source, then appends new ones, so unchanged entries
-        /// stay put. Contains relies on RequestResult equality.
+        /// Removes entries no longer in the source, then inserts new ones at their place in it, so
+        /// unchanged entries stay put and the list stays newest first. Contains relies on
+        /// RequestResult equality.
         /// </summary>
         private void SyncListBox (IList<RequestResult> dataSource)
         {
@@ -89,10 +90,12 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
                 lbRecentRequests.Items.Remove (requestResult);
             }
 
-            // Deferred until ToArray below, after the removals have run.
+            // Deferred until ToList below, after the removals have run.
             var itemsToAdd = dataSource.Where (i => !lbRecentRequests.Items.Contains (i));
 
-            lbRecentRequests.Items.AddRange (itemsToAdd.Cast<object>().ToArray());
+            // In source order, so every entry before each new one is already in place.
+            foreach (var requestResult in itemsToAdd.ToList())
+                lbRecentRequests.Items.Insert (dataSource.IndexOf (requestResult), requestResult);
         }
 
         private void btnCopyToClipboard_Click(object sender, EventArgs e)

@@ -64,7 +64,9 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
             // because its height is under 200.
             bool microSize = Width < 400 || Height < 200;
 
-            lblScriptName.Font = new Font(FontFamily.GenericSansSerif, microSize ? 16 : 26);
+            // Each replaced font is disposed once its successor is set.
+            using (lblScriptName.Font)
+                lblScriptName.Font = new Font(FontFamily.GenericSansSerif, microSize ? 16 : 26);
             lblScriptName.TextAlign = microSize ? ContentAlignment.TopCenter : ContentAlignment.MiddleCenter;
             lblScriptName.Height = microSize ? 25 : 60;
 
@@ -73,7 +75,8 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
             AdjustFontSizeToFit(lbl10FootSymbol);
 
             lbl10FootDetail.Height = microSize ? 48 : 56;
-            lbl10FootDetail.Font = microSize ? new Font("Segoe UI", 7.5f) : new Font("Courier New", 8.25f);
+            using (lbl10FootDetail.Font)
+                lbl10FootDetail.Font = microSize ? new Font("Segoe UI", 7.5f) : new Font("Courier New", 8.25f);
         }
 
         /// <summary>
@@ -96,11 +99,15 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
                     // 50 for padding
                     if (text_size.Width + 50 < label.Width && text_size.Height + 50 < label.Height)
                     {
-                        label.Font = test_font;
+                        // The replaced font is disposed once the fitted one is set.
+                        using (label.Font)
+                            label.Font = test_font;
                         // Re-shows a label that an earlier, smaller fit had hidden.
                         label.Visible = true;
                         return;
                     }
+
+                    test_font.Dispose();
                 }
             }
 
