@@ -64,20 +64,25 @@ namespace Zalbetra.ServiceMonitor.Model.Email
                 {
                     // The plain body is only a fallback notice; the real content goes in the HTML
                     // alternate view added below.
-                    var message = new MailMessage
-                                      {
-                                          Subject = notification.Subject,
-                                          IsBodyHtml = true,
-                                          Body = "Must be viewed using HTML-compatible email client"
-                                      };
-                    foreach (MailAddress recipient in recipients)
-                        message.To.Add(recipient);
-                    message.From = senderEmail;
-                    AlternateView htmlView = AlternateView.CreateAlternateViewFromString(notification.BodyHtml, null,
-                                                                                         "text/html");
-                    message.AlternateViews.Add(htmlView);
+                    using (var message = new MailMessage
+                                             {
+                                                 Subject = notification.Subject,
+                                                 IsBodyHtml = true,
+                                                 Body = "Must be viewed using HTML-compatible email client"
+                                             })
+                    {
+                        foreach (MailAddress recipient in recipients)
+                            message.To.Add(recipient);
+                        message.From = senderEmail;
+                        // Disposed on its own too, since not every runtime's MailMessage disposes its views.
+                        using (AlternateView htmlView = AlternateView.CreateAlternateViewFromString(notification.BodyHtml, null,
+                                                                                                    "text/html"))
+                        {
+                            message.AlternateViews.Add(htmlView);
 
-                    smtpClient.Send(message);
+                            smtpClient.Send(message);
+                        }
+                    }
                 }
         }
     }
