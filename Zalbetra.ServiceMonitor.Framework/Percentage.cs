@@ -86,9 +86,9 @@ namespace Zalbetra.ServiceMonitor.Framework
             {
                 // The decimal point stops the count, so "10.0000" yields zero decimals rather than
                 // five.
-                var tailingZeros = s.Reverse().TakeWhile(i => i == '0').Count();
+                var trailingZeros = s.Reverse().TakeWhile(i => i == '0').Count();
                 var all = s.Length - s.IndexOf('.') - 1;
-                return all - tailingZeros;
+                return all - trailingZeros;
             }
 
             return 0;

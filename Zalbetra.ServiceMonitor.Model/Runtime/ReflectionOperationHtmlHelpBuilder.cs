@@ -29,7 +29,7 @@ namespace Zalbetra.ServiceMonitor.Model.Runtime
                 html.Append("<body>");
                 html.Append("<h1>Request Types</h1>");
                 html.Append("<ul>");
-                html.Append(string.Concat(runtimeEnvironment.PreparedResponseTypes.Select(BuildOperationHtmlSummary)));
+                html.Append(string.Concat(runtimeEnvironment.PreparedRequestTypes.Select(BuildOperationHtmlSummary)));
                 html.Append("</ul>");
 
                 html.Append("<h1>Response Handlers</h1>");

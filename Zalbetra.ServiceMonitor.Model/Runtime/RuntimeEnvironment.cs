@@ -9,7 +9,7 @@ namespace Zalbetra.ServiceMonitor.Model.Runtime
     /// </summary>
     public class RuntimeEnvironment
     {
-        private readonly IList<Type> preparedResponseTypes;
+        private readonly IList<Type> preparedRequestTypes;
         private readonly IList<Type> responseHandlerTypes;
 
         /// <summary>
@@ -21,17 +21,17 @@ namespace Zalbetra.ServiceMonitor.Model.Runtime
         {
         }
 
-        public RuntimeEnvironment(IList<Type> preparedResponseTypes, IList<Type> responseHandlerTypes)
+        public RuntimeEnvironment(IList<Type> preparedRequestTypes, IList<Type> responseHandlerTypes)
         {
-            this.preparedResponseTypes = preparedResponseTypes;
+            this.preparedRequestTypes = preparedRequestTypes;
             this.responseHandlerTypes = responseHandlerTypes;
         }
 
-        public IList<Type> PreparedResponseTypes
+        public IList<Type> PreparedRequestTypes
         {
             get 
             { 
-                return preparedResponseTypes;
+                return preparedRequestTypes;
             }
         }
 

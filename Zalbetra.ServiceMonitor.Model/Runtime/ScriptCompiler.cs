@@ -127,9 +127,9 @@ namespace Zalbetra.ServiceMonitor.Model.Runtime
             {
                 try
                 {
-                    var preparedResponse = preparedRequestFactory.Build(op.RequestAction.Name, op.RequestAction.Arguments);
+                    var preparedRequest = preparedRequestFactory.Build(op.RequestAction.Name, op.RequestAction.Arguments);
                     var responseHandler = responseHandlerFactory.Build(op.HandlerAction.Name, op.HandlerAction.Arguments);
-                    scriptModule.Operations.Add(new Operation(preparedResponse, responseHandler));
+                    scriptModule.Operations.Add(new Operation(preparedRequest, responseHandler));
                 }
                 catch (Exception e)
                 {

@@ -10,7 +10,7 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
     [PanelName("Debug")]
     public partial class DiagnosticsPanel : UserControl
     {
-        private ServiceMonApplication instance;
+        private ServiceMonApplication application;
 
         public DiagnosticsPanel ()
         {
@@ -18,11 +18,11 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
         }
 
         /// <summary>
-        /// Must be called before RefreshContent, which dereferences instance.
+        /// Must be called before RefreshContent, which dereferences application.
         /// </summary>
         public void Initialise(ServiceMonApplication applicationInstance)
         {
-            instance = applicationInstance;
+            application = applicationInstance;
         }
         
         public Control GetPanelControl()
@@ -37,14 +37,14 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
             sb.AppendLine ("Monitors");
             // Each entry already ends with AppendLine, so joining with "\r\n" leaves a blank line
             // between entries. The trailing newline also puts "Modules" on its own line.
-            sb.Append (String.Join ("\r\n", instance.Monitors.Select (BuildMonitorDebugInfo)));
+            sb.Append (String.Join ("\r\n", application.Monitors.Select (BuildMonitorDebugInfo)));
 
             // Modules are listed only for a compilation that exists and succeeded; otherwise only
             // monitors appear.
-            if (instance.CurrentCompilation != null && instance.CurrentCompilation.Succeeded)
+            if (application.CurrentCompilation != null && application.CurrentCompilation.Succeeded)
             {
                 sb.AppendLine("Modules");
-                sb.Append(String.Join("\r\n", instance.CurrentCompilation.CompiledScript.AllScriptModules.Select(BuildMonitorDebugInfo)));
+                sb.Append(String.Join("\r\n", application.CurrentCompilation.CompiledScript.AllScriptModules.Select(BuildMonitorDebugInfo)));
             }
 
             textBox.Text = sb.ToString();

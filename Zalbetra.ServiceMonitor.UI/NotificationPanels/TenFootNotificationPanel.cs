@@ -93,21 +93,21 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
                 for (int i = 220; i >= 10; i--)
                 {
                     // Only the size varies; the label's current font family is kept.
-                    Font test_font = new Font(label.Font.Name, i);
-                    SizeF text_size = gr.MeasureString(label.Text, test_font);
+                    Font testFont = new Font(label.Font.Name, i);
+                    SizeF textSize = gr.MeasureString(label.Text, testFont);
 
                     // 50 for padding
-                    if (text_size.Width + 50 < label.Width && text_size.Height + 50 < label.Height)
+                    if (textSize.Width + 50 < label.Width && textSize.Height + 50 < label.Height)
                     {
                         // The replaced font is disposed once the fitted one is set.
                         using (label.Font)
-                            label.Font = test_font;
+                            label.Font = testFont;
                         // Re-shows a label that an earlier, smaller fit had hidden.
                         label.Visible = true;
                         return;
                     }
 
-                    test_font.Dispose();
+                    testFont.Dispose();
                 }
             }
 
