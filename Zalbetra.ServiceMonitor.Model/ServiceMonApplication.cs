@@ -47,11 +47,7 @@ namespace Zalbetra.ServiceMonitor.Model
         // Static methods and properties
         public static Version VersionNumber
         {
-            get
-            {
-                Assembly service = Assembly.GetExecutingAssembly();
-                return service.GetName().Version;
-            }
+            get { return Assembly.GetExecutingAssembly().GetName().Version; }
         }
 
         // Simple properties

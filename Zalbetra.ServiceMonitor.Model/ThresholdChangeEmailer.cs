@@ -46,8 +46,7 @@ namespace Zalbetra.ServiceMonitor.Model
             // tracked but never mailed.
             if (recipients.Any())
             {
-                string scriptName = monitor.CompiledModule.Name;
-                emailSender = new ScriptEmailSender(scriptName, recipients);
+                emailSender = new ScriptEmailSender(monitor.CompiledModule.Name, recipients);
                 // Throws if the configuration has no SMTP server or sender address, so monitoring
                 // fails to start rather than alerts being dropped silently.
                 emailSender.Configure(monitor.Application.Configuration);

@@ -34,10 +34,7 @@ namespace Zalbetra.ServiceMonitor.UI
             {
                 var panelName = type.GetCustomAttribute<PanelNameAttribute>();
                 if (panelName != null)
-                {
-                    var shownType = type;
-                    viewMenu.DropDownItems.Add(panelName.Name, null, (s, e) => ShowPanels(shownType));
-                }
+                    viewMenu.DropDownItems.Add(panelName.Name, null, (s, e) => ShowPanels(type));
             }
 
             panelHost.Resize += (s, e) => TilePanels();

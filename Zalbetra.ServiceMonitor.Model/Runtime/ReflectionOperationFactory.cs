@@ -117,13 +117,13 @@ namespace Zalbetra.ServiceMonitor.Model.Runtime
                 sb.Append("\r\n\r\n");
                 sb.AppendFormat("The .NET implementation must be named '{0}', ", name.ToPascalCase());
                 sb.AppendFormat("derive from {0}, ", baseType.Name); 
-                sb.AppendFormat("have public visibility and a public constructor containing all string parameters.\r\n\r\n");
+                sb.Append("have public visibility and a public constructor containing all string parameters.\r\n\r\n");
 
                 // Only types with the right name are analysed, since listing every loaded type
                 // against each test would bury the useful ones.
                 if (nameMatches.Any())
                 {
-                    sb.AppendFormat("The following type(s) have the right name but are not quite right:\r\n");
+                    sb.Append("The following type(s) have the right name but are not quite right:\r\n");
                     sb.Append(nameMatches.Select(i => GetCriteriaAnalysis(i, name, arguments.ToList(), baseType)).Join("\r\n"));
                 }
 
@@ -144,7 +144,7 @@ namespace Zalbetra.ServiceMonitor.Model.Runtime
             sb.AppendFormat("    Has correct name? {0}\r\n", (type.Name == name.ToPascalCase()).ToBallotBox());
             sb.AppendFormat("    Derives from {0}? {1}\r\n", baseType, type.DerivesFrom(baseType).ToBallotBox());
             sb.AppendFormat("    Publicly visibile? {0}\r\n", type.IsVisible.ToBallotBox());
-            sb.AppendFormat("    Public constructor with {0} string parameter(s)? {1}\r\n", arguments.Count(), (type.HasPublicFullyStringParameterisedConstructor(arguments.Count())).ToBallotBox());
+            sb.AppendFormat("    Public constructor with {0} string parameter(s)? {1}\r\n", arguments.Count(), type.HasPublicFullyStringParameterisedConstructor(arguments.Count()).ToBallotBox());
             return sb.ToString();
         }
 

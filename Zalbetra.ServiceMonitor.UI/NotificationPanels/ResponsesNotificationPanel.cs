@@ -115,14 +115,11 @@ namespace Zalbetra.ServiceMonitor.UI.NotificationPanels
         private IList<RequestResult> GetDataSourceListCopy()
         {
             var dataSource = DataSource;
-            IList<RequestResult> dataSourceList;
 
             lock (dataSource)
             {
-                dataSourceList = dataSource.GetItemsNewestFirst();
+                return dataSource.GetItemsNewestFirst();
             }
-
-            return dataSourceList;
         }
 
         private void ResponsesNotificationPanel_Resize(object sender, EventArgs e)
